@@ -1,0 +1,21 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Loading_2 : MonoBehaviour
+{
+    void Start()
+    {
+        StartCoroutine(LoadMainMenuScene());
+    }
+
+    IEnumerator LoadMainMenuScene()
+    {
+        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("Tuto");
+        while(!asyncLoad.isDone)
+        {
+
+            yield return null; 
+        }
+    }
+}

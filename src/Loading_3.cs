@@ -1,0 +1,20 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class Loading_3 : MonoBehaviour
+{
+    void Start()
+    {
+        StartCoroutine(LoadMainMenuScene());
+    }
+
+    IEnumerator LoadMainMenuScene()
+    {
+        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("Scene_Jeu");
+        while(!asyncLoad.isDone)
+        {
+            Debug.Log(asyncLoad.progress);
+            yield return null; 
+        }
+    }
+}
