@@ -11,7 +11,7 @@ public class PlayerPref : MonoBehaviour
     }
     private void Update()
     {
-        PlayerPrefs.GetFloat("Music_Volume");
-        PlayerPrefs.GetFloat("SFX_Volume");
+        _audioMixer.SetFloat("Music_Volume", PlayerPrefs.GetFloat("Sound"));
+        _audioMixer.SetFloat("SFX_Volume", PlayerPrefs.GetFloat("SFX"));
     }
 }

@@ -107,4 +107,20 @@ public class MenuTests
         Play.Then("mouse 1920 1080");
         Assert.True(GameObject.Find("CustomCursor").transform.position.x > 0);
     }
+
+    [Fact]
+    public void Saved_levels_reach_the_mixer_from_the_intro_on_and_stay_across_scenes()
+    {
+        Play.Run("Loading_0", "wait 1");
+        Scenes.Mixer.GetFloat("Music_Volume", out var music);
+        Scenes.Mixer.GetFloat("SFX_Volume", out var sfx);
+        Assert.Equal((-28, -15), (music, sfx));
+        Play.Then("press E", "wait 0.2", "click Options");
+        Assert.Equal(-28, Play.Find<Slider>("Slider_Musique").value);
+        Assert.Equal(-15, Play.Find<Slider>("Slider_SFX").value);
+        Play.Then("slide Slider_SFX -40", "click Retour", "click Tutorial", "wait 0.2");
+        Assert.Equal("Tuto", Engine.SceneName);
+        Scenes.Mixer.GetFloat("SFX_Volume", out sfx);
+        Assert.Equal(-40, sfx);
+    }
 }
