@@ -228,7 +228,7 @@ public static class Scenes
     {
         var sekhem = Obj("SEKHEM", null, x, 1, "Player", PlayerLayer);
         var body = sekhem.AddComponent<Rigidbody2D>();
-        body.gravityScale = 4;
+        body.gravityScale = 3;
         Box(sekhem, 1, 2);
         player = Add<PlayerController>(sekhem);
         var animation = Add<AnimatorController>(sekhem);
@@ -293,8 +293,8 @@ public static class Scenes
         player._raycastOffset = new Vector2(0, -1);
         player._raycastDistance = 0.1f;
         player._collisionLayer = 1 << Ground;
-        player._impulse = 0.5f;
-        player._jump = 0.5f;
+        player._impulse = 0.6f;
+        player._jump = 0.6f;
         player._playerBody = body;
         player.hitColliderRight = hit;
         player._animatorController = animation;
