@@ -16,7 +16,7 @@ public static class Scenes
 {
     public static AudioMixer Mixer;
     const int Ground = 8, PlayerLayer = 9, NoRaycast = 2;
-    static readonly Dictionary<string, int> counts = new Dictionary<string, int> { ["_textures"] = 122, ["_particles"] = 7 };
+    static readonly Dictionary<string, int> counts = new Dictionary<string, int> { ["_textures"] = 122, ["_particles"] = 7, ["_explosion"] = 3 };
     static List<MonoBehaviour> scripts;
     static List<GameObject> prefabs;
     static PlayerController player;
@@ -394,6 +394,7 @@ public static class Scenes
         menu._levelGenerator = generator;
         menu._score = score;
         menu._backgroundController = backgrounds;
+        menu._lowPass = GameObject.Find("Track_1_Loop").GetComponent<AudioLowPassFilter>();
         cursor._gameOverMenu = menu;
         player._gameOverMenu = menu;
 

@@ -259,9 +259,10 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     var v = f.GetValue(c);
+                    var element = f.FieldType.IsArray ? f.FieldType.GetElementType()
+                        : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : null;
                     if (v is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(c, mapped);
-                    else if (v is IList list && !(v is Array a && a.Length == 0) && f.FieldType.IsGenericType | f.FieldType.IsArray
-                             && typeof(Object).IsAssignableFrom(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0]))
+                    else if (v is IList && element != null && typeof(Object).IsAssignableFrom(element))
                     {
                         var copy = v is Array arr ? (IList)arr.Clone() : (IList)Activator.CreateInstance(f.FieldType, v);
                         for (int i = 0; i < copy.Count; i++)

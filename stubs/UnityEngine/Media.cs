@@ -17,15 +17,13 @@ namespace UnityEngine
         public float pitch = 1;
         public bool loop;
         int lastPlayed = -9;
-        public bool isPlaying { get; private set; }
 
         public void Play() => Sound(clip);
         public void PlayOneShot(AudioClip oneShot) => Sound(oneShot);
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
 
         void Sound(AudioClip played)
         {
-            isPlaying = true;
             if (!Engine.Repeated(ref lastPlayed))
                 Engine.Print(name, "sound" + (played is null ? "" : " " + played.name));
         }
@@ -33,14 +31,13 @@ namespace UnityEngine
 
     public class AudioLowPassFilter : Behaviour { }
 
+    /// <summary>Plays for one second of game time unless stopped.</summary>
     public class ParticleSystem : Component
     {
-        public float duration = 1;
-        public bool looping;
         float startTime = float.NegativeInfinity;
         bool playing;
         int lastPlayed = -9;
-        public bool isPlaying => playing && (looping || Time.time < startTime + duration);
+        public bool isPlaying => playing && Time.time < startTime + 1;
 
         public void Play()
         {
@@ -63,7 +60,7 @@ namespace UnityEngine
     {
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public Dictionary<string, string[]> Events = new Dictionary<string, string[]>();
-        public string state;
+        string state;
 
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 
