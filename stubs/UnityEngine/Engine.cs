@@ -137,18 +137,17 @@ namespace UnityEngine
             return methods[(t, name)] = m;
         }
 
-        internal static object Call(MonoBehaviour b, string name, object arg = null)
+        /// <summary>Calls a script's method by name; an exception is printed, as Unity's console would show it.</summary>
+        internal static void Call(MonoBehaviour b, string name, object arg = null)
         {
             var m = Method(b.GetType(), name);
-            if (m == null) return null;
             try
             {
-                return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
+                m?.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
             }
             catch (TargetInvocationException e)
             {
                 Print(b.name, $"{e.InnerException.GetType().Name} in {b.GetType().Name}.{name}: {e.InnerException.Message}");
-                return null;
             }
         }
 
@@ -291,27 +290,22 @@ namespace UnityEngine
 
     public static class Time
     {
-        static float timeScaleValue = 1;
-        public static float time, unscaledTime, fixedTime;
-        static float frameDelta;
         public const float FrameLength = 1f / 60;
+        static float frameDelta;
+        internal static float fixedTime;
+        public static float time { get; private set; }
+        public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
         public static float fixedUnscaledDeltaTime => 0.02f;
         public static float deltaTime => Engine.InFixed ? fixedDeltaTime : frameDelta;
-        public static float timeScale
-        {
-            get => timeScaleValue;
-            set => timeScaleValue = value;
-        }
 
         internal static void BeginFrame()
         {
-            frameDelta = FrameLength * timeScaleValue;
+            frameDelta = FrameLength * timeScale;
             time += frameDelta;
-            unscaledTime += FrameLength;
         }
 
-        internal static void Reset() { time = unscaledTime = fixedTime = 0; timeScaleValue = 1; }
+        internal static void Reset() { time = fixedTime = 0; timeScale = 1; }
     }
 
     public enum KeyCode { None, A, E, R, Escape, Space }
