@@ -182,7 +182,7 @@ public static class Scenes
     /// <summary>What the game and the tutorial share: cameras, sounds, score, cursor and SEKHEM.</summary>
     static GameObject Common(float x, bool tuto)
     {
-        var camera = Obj("Main Camera", null, x + 6, 3, "MainCamera");
+        var camera = Obj("Main Camera", null, 0, 0, "MainCamera");
         Add<Camera>(camera).orthographicSize = 8;
         camera.transform.position = new Vector3(x + 6, 3, -10);
         var cameras = Add<CameraController>(Obj("CameraController"));
@@ -212,8 +212,9 @@ public static class Scenes
         var sekhem = Player(x, tuto);
         score._playerController = player;
         player._score = score;
-        Add<Follow>(camera)._target = sekhem.transform;
-        camera.GetComponent<Follow>()._offset = new Vector3(6, 2, -10);
+        var follow = Add<Follow>(camera);
+        follow._target = sekhem.transform;
+        follow._offset = new Vector3(6, 2, -10);
         var fog = Add<DeathFog>(Obj("DeathFog"));
         fog._sekhem = sekhem.transform;
         fog._fog = Obj("Fog", null, x, -8).transform;
