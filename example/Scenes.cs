@@ -180,11 +180,11 @@ public static class Scenes
     }
 
     /// <summary>What the game and the tutorial share: cameras, sounds, score, cursor and SEKHEM.</summary>
-    static GameObject Common(float x, bool tuto)
+    static GameObject Common(bool tuto)
     {
         var camera = Obj("Main Camera", null, 0, 0, "MainCamera");
         Add<Camera>(camera).orthographicSize = 8;
-        camera.transform.position = new Vector3(x + 6, 3, -10);
+        camera.transform.position = new Vector3(6, 3, -10);
         var cameras = Add<CameraController>(Obj("CameraController"));
         cameras._mainCam = Add<CinemachineVirtualCamera>(Obj("CM_Main"));
         cameras._frontCam = Add<CinemachineVirtualCamera>(Obj("CM_Front"));
@@ -209,7 +209,7 @@ public static class Scenes
         score = Add<Score>(text);
         score._txtScore = text.AddComponent<TextMeshProUGUI>();
         score.enabled = !tuto;
-        var sekhem = Player(x, tuto);
+        var sekhem = Player(tuto);
         score._playerController = player;
         player._score = score;
         var follow = Add<Follow>(camera);
@@ -217,17 +217,17 @@ public static class Scenes
         follow._offset = new Vector3(6, 2, -10);
         var fog = Add<DeathFog>(Obj("DeathFog"));
         fog._sekhem = sekhem.transform;
-        fog._fog = Obj("Fog", null, x, -8).transform;
+        fog._fog = Obj("Fog", null, 0, -8).transform;
         var fog1 = Add<DeathFog1>(Obj("DeathFog1"));
         fog1._sekhem = sekhem.transform;
-        fog1._fog = Obj("Fog1", null, x, -9).transform;
+        fog1._fog = Obj("Fog1", null, 0, -9).transform;
         bullet = Bullet("Balle", "Bullet", 5);
         return sekhem;
     }
 
-    static GameObject Player(float x, bool alive)
+    static GameObject Player(bool alive)
     {
-        var sekhem = Obj("SEKHEM", null, x, 1, "Player", PlayerLayer);
+        var sekhem = Obj("SEKHEM", null, 0, 1, "Player", PlayerLayer);
         var body = sekhem.AddComponent<Rigidbody2D>();
         body.gravityScale = 3;
         Box(sekhem, 1, 2);
@@ -321,7 +321,7 @@ public static class Scenes
 
     static void Game()
     {
-        var sekhem = Common(0, false);
+        var sekhem = Common(false);
         var spawn = Obj("Spawn", null, 0, 1, "PlayerSpawn");
         Add<PlayerSpawn>(spawn);
         Trigger<Checkpoint>("Checkpoint", null, 20, 1, 4);
@@ -474,7 +474,7 @@ public static class Scenes
         return turret;
     }
 
-    static GameObject Rhino(GameObject parent, float x)
+    static void Rhino(GameObject parent, float x)
     {
         var go = Obj("Rhino", parent, x, 1, "Rhino");
         Box(go, 2, 2);
@@ -487,7 +487,6 @@ public static class Scenes
         death._deathRhino = Obj("Rhino_Debris", death.gameObject);
         death._death = death._deathRhino.AddComponent<Animator>();
         death._deathRhino.SetActive(false);
-        return go;
     }
 
     /// <summary>A chandelier, a gear, a floor that falls over a pit, a wall to climb and a climb zone.</summary>
@@ -512,7 +511,7 @@ public static class Scenes
 
     static void Tuto()
     {
-        var sekhem = Common(0, true);
+        var sekhem = Common(true);
         var checkpoints = Add<CheckpointsTuto>(sekhem);
         checkpoints._playerController = player;
         var level = Obj("Niveau");

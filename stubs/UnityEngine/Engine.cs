@@ -210,7 +210,6 @@ namespace UnityEngine
                 o.destroyed = true;
                 foreach (var c in o.components) c.destroyed = true;
                 Objects.Remove(o);
-                routines.RemoveAll(c => c.owner.gameObject == o);
             }
         }
 
