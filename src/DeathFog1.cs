@@ -7,7 +7,6 @@ public class DeathFog1 : MonoBehaviour
 
     void Update()
     {
-        // Rebuilds the fog position from its own coordinates; _sekhem is not read here.
-        _fog.transform.position = new Vector3(_fog.position.x, _fog.position.y, _fog.position.z);
+        _fog.transform.position = new Vector3(_sekhem.position.x, _fog.position.y, _fog.position.z);
     }
 }

@@ -36,6 +36,7 @@ public class GameTests
         Assert.Contains("SEKHEM._runParticles: particles", log);
         Assert.Contains("SEKHEM._footStepSource: sound", log);
         Assert.Equal(Sekhem.position.x, GameObject.Find("Fog").transform.position.x);
+        Assert.Equal(Sekhem.position.x, GameObject.Find("Fog1").transform.position.x);
         Player._speed = 999.9f;
         Play.Then("wait 1");
         Assert.InRange(Player._speed, 1000, 1000 + Player._coefSpeed / 60);
