@@ -289,7 +289,7 @@ public static class Scenes
         player._colliderLame = blade;
         player._colliderPunch = punch;
         player._speed = 300;
-        player._coefSpeed = 15;
+        player._coefSpeed = 40;
         player._coreAnimator = coreAnimator;
         player._raycastOffset = new Vector2(0, -1);
         player._raycastDistance = 0.1f;

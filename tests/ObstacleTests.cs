@@ -31,14 +31,14 @@ public class ObstacleTests
         var chunk = Meet("Chunk_Caisses", 10);
         float speed = Player._speed;
         var log = Play.Then("wait 1");
-        Assert.InRange(Player._speed, speed / 2, speed / 2 + 20);
+        Assert.InRange(Player._speed, speed / 2, speed / 2 + Player._coefSpeed);
         Assert.Contains("Collision: sound", log);
         Assert.Contains("CM_Main: shake 1", log);
         Assert.Contains("TxtScore._hitParticle: particles", log);
         speed = Player._speed;
         Sekhem.position = chunk.position + new Vector3(12, 1);
         Play.Then("wait 1.5");
-        Assert.InRange(Player._speed, speed / 2, speed / 2 + 20);
+        Assert.InRange(Player._speed, speed / 2, speed / 2 + Player._coefSpeed * 1.5f);
 
         chunk = Meet("Chunk_Caisses", 12);
         float points = Score;
@@ -90,7 +90,7 @@ public class ObstacleTests
         var chunk = Meet("Chunk_Tourelle", 28);
         Play.Then("wait 1");
         var bullet = Engine.Objects.First(o => o.name == "Balle").transform;
-        RunUntilWithin(bullet, 3);
+        RunUntilWithin(bullet, 4);
         float points = Score;
         var log = Play.Then("press Mouse0", "wait 0.3");
         Assert.True(Player._isAlive);
