@@ -111,9 +111,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine, null);
 
         public Coroutine StartCoroutine(string methodName) =>
-            gameObject.activeInHierarchy
-                ? Engine.StartRoutine(this, (IEnumerator)Engine.Method(GetType(), methodName)?.Invoke(this, null), methodName)
-                : null;
+            Engine.StartRoutine(this, (IEnumerator)Engine.Method(GetType(), methodName)?.Invoke(this, null), methodName);
 
         public void StopCoroutine(string methodName) => Engine.StopRoutines(this, methodName);
 
