@@ -3,11 +3,10 @@ using Cinemachine;
 using UnityEngine;
 using UnityEngine.Rendering.Universal;
 using Xunit;
+using static Play;
 
 public class GameTests
 {
-    static PlayerController Player => Play.Find<PlayerController>("SEKHEM");
-    static Transform Sekhem => GameObject.Find("SEKHEM").transform;
     static GameObject[] Chunks => Engine.Objects.Where(o => o.name.StartsWith("Chunk_")).ToArray();
 
     [Fact]

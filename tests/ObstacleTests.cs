@@ -1,11 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ObstacleTests
 {
-    static PlayerController Player => Play.Find<PlayerController>("SEKHEM");
-    static Transform Sekhem => GameObject.Find("SEKHEM").transform;
     static float Score => Play.Find<Score>("TxtScore")._score;
 
     /// <summary>Starts a run and puts SEKHEM x units into a chunk of that name, the generated one if any.</summary>

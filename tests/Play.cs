@@ -24,4 +24,6 @@ public static class Play
     }
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    public static PlayerController Player => Find<PlayerController>("SEKHEM");
+    public static Transform Sekhem => GameObject.Find("SEKHEM").transform;
 }

@@ -1,11 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class TutoTests
 {
-    static PlayerController Player => Play.Find<PlayerController>("SEKHEM");
-    static Transform Sekhem => GameObject.Find("SEKHEM").transform;
-
     [Fact]
     public void Tutorial_goes_through_welcome_steps_checkpoint_and_portal()
     {
