@@ -84,7 +84,7 @@ namespace UnityEngine
             RunStarts();
             Send("Update");
             foreach (var c in routines.ToList())
-                if (c.stopped || c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) routines.Remove(c);
+                if (c.stopped || c.owner.destroyed) routines.Remove(c);
                 else if (c.resumeFrame <= FrameCount && Time.time >= c.until) Advance(c);
             Send("LateUpdate");
             foreach (var o in toDestroy.ToList())
