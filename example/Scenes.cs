@@ -294,7 +294,7 @@ public static class Scenes
         player._raycastOffset = new Vector2(0, -1);
         player._raycastDistance = 0.1f;
         player._collisionLayer = 1 << Ground;
-        player._impulse = 0.6f;
+        player._impulse = 1.2f;
         player._jump = 0.6f;
         player._playerBody = body;
         player.hitColliderRight = hit;
@@ -454,7 +454,7 @@ public static class Scenes
         var turret = Add<Tourelle>(go);
         turret._tourelleCollider = Box(go, 1.5f, 3, true);
         turret._reperagePlayer = zone;
-        turret._bulletSpeed = -1200;
+        turret._bulletSpeed = -20;
         turret.timeScale = 0.2f;
         turret._timeBTWShoot = 0.3f;
         turret._bullet = bullet;

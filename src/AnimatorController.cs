@@ -83,7 +83,7 @@ public class AnimatorController : MonoBehaviour
 
     private void JumpControl()
     {
-        if(_playerController._jumpAnimControl == 1 && (_isLightAttacking == false || _isHeavyAttacking == false))
+        if(_playerController._jumpAnimControl == 1 && (_isLightAttacking == false && _isHeavyAttacking == false))
         {
             _coreAnimator.SetBool("_isJumping", true);
 
@@ -93,13 +93,13 @@ public class AnimatorController : MonoBehaviour
                 JumpAudio();
             }
         }
-        else if(_playerController._jumpAnimControl == 2 && (_isLightAttacking == false || _isHeavyAttacking == false))
+        else if(_playerController._jumpAnimControl == 2 && (_isLightAttacking == false && _isHeavyAttacking == false))
         {
             _coreAnimator.SetBool("_isJumping", false);
             _coreAnimator.SetBool("_isFalling", true);
             _isFalling = true;
         }
-         else if(_isFalling == true && _playerController._isGrounded == true && (_isLightAttacking == false || _isHeavyAttacking == false))
+         else if(_isFalling == true && _playerController._isGrounded == true && (_isLightAttacking == false && _isHeavyAttacking == false))
         {
             _coreAnimator.SetBool("_isFalling", false);
             _coreAnimator.SetBool("_isRecepting", true);

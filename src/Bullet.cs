@@ -22,9 +22,7 @@ public class Bullet : MonoBehaviour
     {
         if (other.gameObject.tag == "Tourelle") //si la balle touche la tourelle
         {
-            // _tourelle is the first active object named Tourelle found at Start. Find returns
-            // null if none is active.
-            _tourelle.SetActive(false); //met la tourelle en inactive
+            other.gameObject.SetActive(false); //met la tourelle en inactive
             Destroy(gameObject); //detruit la balle
         }
         if (other.gameObject.tag != "Tourelle" && other.gameObject.tag != "Lame" && other.gameObject.tag != "Player" && other.gameObject.tag != "Reperage") //si la bale touche n'importe quoi d'autre

@@ -15,9 +15,9 @@ public class CaisseController : MonoBehaviour
 
     private void Update()
     {
-        // _isDestroy stays true, so this runs every frame after destruction. The flag keeps the
-        // audio to one play, and _explosion needs three entries.
-        if(_caisse._isDestroy == true) //si la caisse est detruite 
+        // _isDestroy stays true, so the flag keeps the explosion and its audio to one play.
+        // _explosion needs three entries.
+        if(_caisse._isDestroy == true && _caisseAudioBool == false) //si la caisse est detruite 
         {
             _explosion[0].Play(); //joue l'animation de destruction
             _explosion[1].Play();

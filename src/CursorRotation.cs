@@ -271,10 +271,6 @@ public class CursorRotation : MonoBehaviour
         _i++;
         yield return new WaitForSeconds(0.05f);
 
-        _mouseTexture = _textures[51];
-        _i++;
-        yield return new WaitForSeconds(0.05f);
-
         _mouseTexture = _textures[52];
         _i++;
         yield return new WaitForSeconds(0.05f);

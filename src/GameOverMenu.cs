@@ -69,10 +69,10 @@ public class GameOverMenu : MonoBehaviour
                 _desynchronisationBool = true;
                 _desynchronisation.clip = _desynchronisationClip[Random.Range(0, _desynchronisationClip.Length)];
                 _desynchronisation.Play();
+                StartCoroutine("WaitForDeath");
             }
 
             Pause();
-            StartCoroutine("WaitForDeath");
         }
 
     }
@@ -86,6 +86,7 @@ public class GameOverMenu : MonoBehaviour
         _pauseMenu.SetActive(false);
         jeuEnPause = false;
         _lowPass.enabled = false;
+        StopCoroutine("WaitForDeath");
 
         _deathParticles[0].Stop();
         _deathParticles[1].Stop();

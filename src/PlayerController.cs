@@ -235,7 +235,7 @@ public class PlayerController : MonoBehaviour
                 _canJumping = true;
             }
 
-            if (_isJumping && _canJumping)
+            if (_isJumping && _canJumping && Time.inFixedTimeStep)
             {
                 _CDJump -= Time.fixedDeltaTime;
                 

@@ -69,9 +69,9 @@ public class Radar : MonoBehaviour
         {
             if(hitTourelle.collider.tag == "Tourelle")
             {
+            if(Tourelle != hitTourelle.collider.gameObject.transform) StartCoroutine("WaitForIncoming");
             Tourelle = hitTourelle.collider.gameObject.transform;
             _tourelleAnimator.Play("RadarTourelle");
-            StartCoroutine("WaitForIncoming");
             }
         }
 
@@ -79,10 +79,10 @@ public class Radar : MonoBehaviour
         {
             if(hitRhino.collider.tag == "Rhino")
             {
+            if(Rhino != hitRhino.collider.gameObject.transform) StartCoroutine("WaitForIncomingRhino");
             Rhino = hitRhino.collider.gameObject.transform;
             Debug.Log("cc");
             _rhinoAnimator.Play("RadarTourelle");
-            StartCoroutine("WaitForIncomingRhino");
             }
         }
 

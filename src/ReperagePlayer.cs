@@ -18,8 +18,8 @@ public class ReperagePlayer : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             _playerRepere = true;
-            // Deactivating makes detection fire once. Tourelle.TimeFrontCam later sets the flag
-            // back to false.
+            // Deactivating makes detection fire once. Tourelle sets the flag back to false when it
+            // starts shooting.
             gameObject.SetActive(false);
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class SaveSound : MonoBehaviour
 {
-    public bool SoundChange;
+    public static bool SoundChange;
 
     GameObject VolumeSliderMusic;
     GameObject VolumeSliderSFX;
@@ -25,8 +25,7 @@ public class SaveSound : MonoBehaviour
             
                 timeSoundChange = 50;
         }
-        if(SoundChange == false) { SoundChange = true; }
-        DontDestroyOnLoad(this.gameObject);
+        if(SoundChange == false) { SoundChange = true; DontDestroyOnLoad(this.gameObject); }
     }
 
     // Update is called once per frame

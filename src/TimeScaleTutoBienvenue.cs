@@ -29,7 +29,7 @@ public class TimeScaleTutoBienvenue : MonoBehaviour
             _playerController.GetComponent<Rigidbody2D>().drag = 5000f;
         }
 
-        if (Input.GetKeyDown(KeyCode.E))
+        if (Input.GetKeyDown(KeyCode.E) && _playerTouched)
         {
             _CanvasTutoBienvenue.SetActive(false);
             Time.timeScale = 1f;

@@ -73,11 +73,11 @@ public class Tourelle : MonoBehaviour
             _music.GetComponent<AudioLowPassFilter>().enabled = true; //applique le pass filter sur la musique
             _musicLoop.GetComponent<AudioLowPassFilter>().enabled = true;
         }
-        // canShoot stays true, so a new Shoot coroutine starts each frame the flag is set. The
-        // _nbBalleTiree check is what keeps this to one bullet.
+        // Clearing the flag starts one Shoot for each detection.
         if (_reperagePlayer._playerRepere == true && canShoot == true)
         {
             StartCoroutine(Shoot());
+            _reperagePlayer._playerRepere = false;
         }
         // Once the player is dead and the first slow motion sound has played, time and camera are
         // restored after the delay.
@@ -110,14 +110,14 @@ public class Tourelle : MonoBehaviour
         // of real time.
         Time.timeScale = timeScale; //slowmotion sur la tourelle
         _detonator.SetActive(false);
-        // The counter rises on every run, so only the first run fires. Later runs still reapply
-        // slow motion and the camera.
+        // The counter rises on every run, so only the first run fires until ReinitialisationNbTirs
+        // resets it.
         if (_nbBalleTiree < 1) //bloque le nb de tirs
         {
             _FXShot.GetComponent<AudioSource>().Play();
             GameObject _projectile = Instantiate(_bullet, shootPos.position, Quaternion.identity); //instantie la balle ou est le shootPos (transform) avec les rotations originels
             Rigidbody2D _rb = _projectile.GetComponent<Rigidbody2D>(); //recupere le rigibody 2d de la balle
-            _rb.velocity = new Vector2(_bulletSpeed * Time.deltaTime, 0); //added floatBulletSpeed pour rendre la vitesse customisable
+            _rb.velocity = new Vector2(_bulletSpeed, 0); //added floatBulletSpeed pour rendre la vitesse customisable
             _bulletAnimator.Play("Shoot");
         }
         _nbBalleTiree++;
@@ -136,7 +136,6 @@ public class Tourelle : MonoBehaviour
         _cameraController.GetComponent<CameraController>().MainCamera();
         _music.GetComponent<AudioLowPassFilter>().enabled = false;
         _musicLoop.GetComponent<AudioLowPassFilter>().enabled = false;
-        // Clearing the flag stops Update from calling FrontCamera and Shoot each frame.
         _reperagePlayer._playerRepere = false;
     }
 

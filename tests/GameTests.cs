@@ -46,6 +46,7 @@ public class GameTests
     {
         var log = Play.Run("Scene_Jeu", "wait 4", "hold Jump 0.3");
         Assert.True(Sekhem.position.y > 2);
+        Assert.InRange(Player._CDJump, 0.49f, 0.6f);
         Assert.Contains("CoreAnimator: _isJumping = true", log);
         Assert.Contains("SEKHEM._jumpAudio: sound", log);
         log = Play.Then("wait 2");
@@ -58,6 +59,10 @@ public class GameTests
         float rising = body.velocity.y;
         Play.Then("hold Jump 0.2");
         Assert.True(body.velocity.y < rising - 5);
+        log = Play.Then("wait 2", "press Mouse0", "hold Jump 0.2");
+        log = log.Substring(log.LastIndexOf("_isLightAttacking = true"));
+        Assert.DoesNotContain("_isJumping = true", log);
+        Assert.DoesNotContain("SEKHEM._jumpAudio", log);
     }
 
     [Fact]
@@ -143,6 +148,7 @@ public class GameTests
         Assert.True(GameOverMenu.jeuEnPause);
         var old = Chunks;
         log = Play.Then("wait 2", "click Rejouer", "wait 0.5");
+        Assert.Equal(1, Play.Find<GameOverMenu>("Canvas_GameOver")._teleportation[0].Plays);
         Assert.Equal(new Vector3(0, 1), Sekhem.position);
         Assert.Contains("| 3 | SEKHEM", log);
         Assert.All(old, c => Assert.True(c == null));

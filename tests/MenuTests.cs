@@ -1,6 +1,7 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -80,6 +81,9 @@ public class MenuTests
         Assert.Equal((-10, -40), (music, sfx));
         Assert.Equal((-10, -40), (PlayerPrefs.GetFloat("Sound"), PlayerPrefs.GetFloat("SFX")));
         Assert.Contains("MainMenu._sliderSfxTest: sound", log);
+        SceneManager.LoadScene("Scene_Main_Menu");
+        Play.Then("wait 0.1", "click Start", "wait 0");
+        Assert.True(Engine.Objects.Count(o => o.name == "SaveSound") <= 1);
     }
 
     [Fact]

@@ -47,6 +47,8 @@ public class ObstacleTests
         Assert.InRange(Score - points, 100, 120);
         Assert.Single(log.Split("\n"), l => l.Contains("CaisseAudioSource: sound"));
         Assert.Contains("Caisse_Holder._explosion[2]: particles", log);
+        Play.Then("wait 1.5");
+        Assert.False(chunk.Find("Caisse_Holder").GetComponent<CaisseController>()._explosion[0].isPlaying);
     }
 
     [Fact]
@@ -66,8 +68,9 @@ public class ObstacleTests
     [Fact]
     public void Turret_spots_SEKHEM_fires_one_bullet_in_slow_motion_then_restores_time_and_an_unprotected_hit_kills()
     {
-        Meet("Chunk_Tourelle", 28);
+        var turret = Meet("Chunk_Tourelle", 28).Find("Tourelle").GetComponent<Tourelle>();
         var log = Play.Then("wait 1");
+        Assert.Equal(turret._bulletSpeed, Engine.Objects.First(o => o.name == "Balle").GetComponent<Rigidbody2D>().velocity.x);
         Assert.Contains("CM_Front: camera live", log);
         Assert.Contains("SlowMow: sound", log);
         Assert.Contains("Detonator._sparkParticles: particles", log);
@@ -77,6 +80,8 @@ public class ObstacleTests
         Assert.Single(log.Split("\n"), l => l.Contains("TirTourelle: sound"));
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("CM_Main: camera live", log);
+        string At(string line) => log.Split("\n").First(l => l.Contains(line)).Split('s')[0];
+        Assert.Equal(At("SlowMow2: sound"), At("time scale 1"));
         Assert.False(GameObject.Find("Track_1_Loop").GetComponent<AudioLowPassFilter>().enabled);
         Assert.False(Player._isAlive);
         Assert.Contains("SEKHEM._deathSound: sound", log);
@@ -84,9 +89,9 @@ public class ObstacleTests
     }
 
     [Fact]
-    public void Parry_through_the_bullet_gives_30_and_full_speed_and_the_sent_back_bullet_destroys_the_turret()
+    public void Parry_through_the_bullet_gives_30_and_full_speed_and_the_sent_back_bullet_destroys_the_turret_it_hits()
     {
-        var chunk = Meet("Chunk_Tourelle", 28);
+        var chunk = Meet("Chunk_Tourelle_Rhino", 28);
         Play.Then("wait 1");
         var bullet = Engine.Objects.First(o => o.name == "Balle").transform;
         RunUntilWithin(bullet, 4);
@@ -152,6 +157,8 @@ public class ObstacleTests
         Assert.Contains(radar + ": state RadarTourelle\n", log.Replace("\r", ""));
         Assert.Contains(radar + "._radarExplode: particles", log);
         Assert.Contains(warning, log);
+        var warnings = Play.Find<Radar>("Radar");
+        Assert.Equal(1, warnings._inComingFire.Plays + warnings._inComingRhino.Plays);
     }
 
     [Fact]

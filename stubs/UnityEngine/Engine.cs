@@ -297,6 +297,7 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
         public static float fixedUnscaledDeltaTime => 0.02f;
         public static float deltaTime => Engine.InFixed ? fixedDeltaTime : frameDelta;
+        public static bool inFixedTimeStep => Engine.InFixed;
 
         internal static void BeginFrame()
         {

@@ -16,6 +16,8 @@ namespace UnityEngine
         public AudioClip clip;
         public float pitch = 1;
         public bool loop;
+        /// <summary>How many times it was started, for the tests: the printing shows a replay each frame once.</summary>
+        public int Plays;
         int lastPlayed = -9;
 
         public void Play() => Sound(clip);
@@ -24,6 +26,7 @@ namespace UnityEngine
 
         void Sound(AudioClip played)
         {
+            Plays++;
             if (!Engine.Repeated(ref lastPlayed))
                 Engine.Print(name, "sound" + (played is null ? "" : " " + played.name));
         }
