@@ -11,14 +11,14 @@ public class Loading_0 : MonoBehaviour
         StartCoroutine(WaitForLoading()); //accède a la méthode WaitForLoading
     }
 
-    IEnumerator WaitForLoading() //méthode pour attendre x secondes ici 56 avant d'appeler LoadMainMenuScene
+    IEnumerator WaitForLoading() //méthode pour attendre x secondes ici 56 avant d'appeler LoadNextScene
     {
         // Scaled seconds, so if timeScale is 0 this wait never ends.
         yield return new WaitForSeconds(56f);
-        StartCoroutine(LoadMainMenuScene()); //accède a la méthode LoadMainMenuScene
+        StartCoroutine(LoadNextScene()); //accède a la méthode LoadNextScene
     }
 
-    IEnumerator LoadMainMenuScene() //Méthode pour load la scene suivante (Loading_1)
+    IEnumerator LoadNextScene() //Méthode pour load la scene suivante (Loading_1)
     {
         // Loading_1 must be in the build's scene list for LoadSceneAsync to find it.
         AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("Loading_1");//attend la prochaine scene ici celle ci

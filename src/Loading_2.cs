@@ -6,10 +6,10 @@ public class Loading_2 : MonoBehaviour
 {
     void Start()
     {
-        StartCoroutine(LoadMainMenuScene());
+        StartCoroutine(LoadTutoScene());
     }
 
-    IEnumerator LoadMainMenuScene()
+    IEnumerator LoadTutoScene()
     {
         AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("Tuto");
         while(!asyncLoad.isDone)

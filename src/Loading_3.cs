@@ -5,10 +5,10 @@ public class Loading_3 : MonoBehaviour
 {
     void Start()
     {
-        StartCoroutine(LoadMainMenuScene());
+        StartCoroutine(LoadGameScene());
     }
 
-    IEnumerator LoadMainMenuScene()
+    IEnumerator LoadGameScene()
     {
         AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("Scene_Jeu");
         while(!asyncLoad.isDone)
