@@ -81,8 +81,7 @@ public class LevelGenerator : MonoBehaviour
 
     public Transform LevelSpawn(Transform _levelpart, Vector3 _spawnPosition)
     {
-        Transform _levelParTransform = Instantiate(_levelpart, _spawnPosition, Quaternion.identity); //spawn du level (Transform) ,fais apparaitre les objets (grands et petits)
-        return _levelParTransform;
+        return Instantiate(_levelpart, _spawnPosition, Quaternion.identity); //spawn du level (Transform) ,fais apparaitre les objets (grands et petits)
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ public class ParadeBullet : MonoBehaviour
            _paradeAsBeenPlayed = true;
         }
 
-        GameObject BulletClone = Instantiate(_bullet, PlayerPos.position, Quaternion.identity) as GameObject;
+        GameObject BulletClone = Instantiate(_bullet, PlayerPos.position, Quaternion.identity);
         Rigidbody2D cloneRb = BulletClone.GetComponent<Rigidbody2D>();
         cloneRb.velocity = new Vector2(_bulletSpeed * Time.deltaTime, 0);
     }
